@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class LevelsMenuNextButton : MonoBehaviour
+{
+    public LevelsMenu LevelsMenu;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+    }
+
+    public void Clicked(){
+
+        if ( !this.LevelsMenu.GetIsLevelChosen() ){
+            this.LevelsMenu.NextPage();
+        }
+    }
+}
