@@ -14,7 +14,7 @@ public class P3D_OnPainted : MonoBehaviour
 	public PointEvent OnPainted;
 
 	/// <summary>This allows you to specify the texture using the Get functions.</summary>
-	public P3D_Texture MaterialTexture = new P3D_Texture(0, "_MainTex");
+	public PaintIn3D.P3dSlot MaterialTexture = new PaintIn3D.P3dSlot(0, "_MainTex");
 
 	[System.NonSerialized]
 	private Texture2D texture;

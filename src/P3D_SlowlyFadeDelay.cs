@@ -26,7 +26,7 @@ public class P3D_SlowlyFadeDelay : P3D_ActiveCanvas
 	protected Texture2D delayTexture;
 
 	/// The slot the delay texture will be copied to.
-	public P3D_Texture DelayMaterialTexture = new P3D_Texture(0, "_MainTex");
+	public PaintIn3D.P3dSlot DelayMaterialTexture = new PaintIn3D.P3dSlot(0, "_MainTex");
 
 	/// The color that painted pixels will slowly fade to.
 	[Tooltip("The color that painted pixels will slowly fade to")]

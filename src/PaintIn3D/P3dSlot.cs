@@ -21,14 +21,14 @@ namespace PaintIn3D
 		
 		public Material FindMaterial(GameObject gameObject)
 		{
-			return P3dHelper.GetMaterial(gameObject, Index);
+			return P3D_Helper.GetMaterial(gameObject, Index);
 		}
 
 		public Texture FindTexture(GameObject gameObject)
 		{
 			// Returns null when no material is found at Index, otherwise the texture bound to the
 			// property Name.
-			var material = P3dHelper.GetMaterial(gameObject, Index);
+			var material = P3D_Helper.GetMaterial(gameObject, Index);
 
 			if (material != null)
 			{
