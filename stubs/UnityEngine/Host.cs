@@ -4,7 +4,7 @@
 // kept as data that can be read back.
 //
 // The members that Unity itself does not have are the host's side, all in this class: registering
-// scenes (RegisterScene), stepping frames (Step, Run), marking prefabs (MakePrefab), feeding input
+// scenes (RegisterScene), stepping frames with their input (Step, Run), marking prefabs (MakePrefab), feeding input
 // (SetTouches, SetKey, SetMouse, SetAxis, SetHeadRotation, ApplicationPause), handing a particle
 // system its collisions (ParticleCollision), the player prefs file (PrefsFile) and the one-shot
 // sounds played (Sounds). Beside them: UnityEventBase.AddVoidPersistentListener (a method with no
@@ -67,12 +67,13 @@ namespace UnityEngine
             for (var n = Mathf.RoundToInt(seconds / FrameTime); n > 0; n--) Step();
         }
 
-        /// <summary>One frame; none while the app is in the background.</summary>
-        public static void Step()
+        /// <summary>One frame, with the input (clicks, pointer events) that comes in it; none while the app is in the background.</summary>
+        public static void Step(Action input = null)
         {
             if (appPaused) return;
             inFrame = true;
             frame++;
+            input?.Invoke();
             var behaviours = SceneObjects().Where(Live).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (var b in behaviours)
                 if (Enabled(b) && !b.started) { b.started = true; Send(b, "Start"); }
