@@ -10,12 +10,14 @@ using Xunit;
 public class Play
 {
     public readonly Player Player = new Player();
+    readonly StringWriter errors = new StringWriter();
 
     // A first run: no saved progress, swipe controls, at the start screen
     public Play(bool keepProgress = false)
     {
         Host.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
         if (!keepProgress) { PlayerPrefs.DeleteAll(); PlayerPrefs.Save(); }
+        System.Console.SetError(errors);
         Host.SetTouches();
         Host.Sounds.Clear();
         Random.InitState(1);
@@ -28,6 +30,7 @@ public class Play
     {
         var output = string.Join("\n", lines.Select(Player.Do).Where(o => o.Length > 0));
         Assert.DoesNotContain("nothing to", output);
+        Assert.Equal("", errors.ToString());
         return output;
     }
 
@@ -96,6 +99,23 @@ public class Play
     {
         AimAt(food.gameObject);
         Do("tap", "wait 0.9");
+    }
+
+    // Fills level 1's orders as a player would: ketchup for fries, ketchup then mustard for burgers
+    public void WinLevel1()
+    {
+        var orders = The<OrderGenerator>();
+        while (!orders.GetAreGoalsCompleted() && The<GameManager>().GetCurrentState() == GameManager.PLAY_STATE)
+        {
+            var food = Riding().FirstOrDefault(f => !orders.GetGoalCompleted(f.type) && !f.correctWrongRend.enabled && f.transform.position.x < 0);
+            if (food == null) { Host.Step(); continue; }
+            ChangeSauceTo(SauceManager.KETCHUP);
+            Shoot(food);
+            if (food.type != Food.BURGER) continue;
+            ChangeSauceTo(SauceManager.MUSTARD);
+            Shoot(food);
+        }
+        Assert.True(orders.GetAreGoalsCompleted());
     }
 
     public void ChangeSauceTo(int sauce)
