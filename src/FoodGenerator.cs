@@ -54,7 +54,7 @@ public class FoodGenerator : MonoBehaviour {
                 break;
 
             case 2:
-                foodsNum = 7;
+                foodsNum = 8;
                 break;
 
             case 3:
