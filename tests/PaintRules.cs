@@ -1,0 +1,189 @@
+using System.Collections.Generic;
+using System.Linq;
+using PaintIn3D;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static PaintJobs;
+
+// The rules, branches and error paths that the painting jobs rest on.
+public class PaintRules
+{
+    [Fact]
+    public void A_null_point_or_one_without_a_paintable_does_nothing_and_starts_no_cooldown()
+    {
+        Scene();
+        var ball = Ball(Vector3.zero);
+        var painter = On<P3D_Painter>();
+        (painter.Interval, painter.Brush.Color) = (10, Red);
+        painter.PaintAt(null);
+        painter.PaintAt(new P3D_Point());
+        var preview = On<P3D_PainterPreview>();
+        P3D_BrushPreview.Shown.Clear();
+        preview.PaintAt(null);
+        var read = On<P3D_ReadToImage>();
+        read.Target = On<Image>("Image");
+        read.PaintAt(new P3D_Point());
+        var spawner = On<P3D_Spawner>();
+        spawner.Interval = 10;
+        spawner.Prefabs.Add(Host.MakePrefab(new GameObject("Thing")));
+        spawner.SpawnAt((P3D_Point)null);
+        Assert.Equal(0, Painted(ball));
+        Assert.Empty(P3D_BrushPreview.Shown);
+        Assert.Equal(Color.white, read.Target.color);
+        Assert.Null(GameObject.Find("Thing(Clone)"));
+
+        painter.PaintAt(Front());
+        spawner.SpawnAt(Vector3.zero);
+        Assert.NotEqual(0, Painted(ball));
+        Assert.NotNull(GameObject.Find("Thing(Clone)"));
+    }
+
+    [Fact]
+    public void Searches_that_find_nothing_give_null_or_an_empty_list_and_fire_no_event()
+    {
+        Scene();
+        var ball = Ball(Vector3.zero);
+        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 2, -5), Vector3.forward, 10, -1, true));
+        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 4, -1, true));
+        Assert.Empty(P3D_Paintable.SceneFindBetweenAll(new Vector3(0, 0, -5), new Vector3(0, 0, -1), -1, true));
+        Assert.Null(P3D_Paintable.SceneFindNearest(new Vector3(0, 0, -2), Vector3.one, P3D_Tree.Shape.Sphere, -1));
+        Assert.Null(P3D_Paintable.SceneFindNearest(new Vector3(0.7f, 0.7f, 0), Vector3.one * 0.4f, P3D_Tree.Shape.Sphere, -1));
+        Assert.NotNull(P3D_Paintable.SceneFindNearest(new Vector3(0.7f, 0.7f, 0), Vector3.one * 0.4f, P3D_Tree.Shape.Box, -1));
+        Assert.Null(P3D_Paintable.SceneFindPerpendicularNearest(Vector3.zero, Vector3.one, P3D_Tree.Shape.Sphere, -1, false));
+        Assert.Equal(new Vector3(0, 0, 0.5f), P3D_Paintable.SceneFindBetweenNearest(Vector3.zero, Vector3.forward, -1, true).Position);
+        Assert.Null(P3D_Paintable.SceneFindBetweenNearest(Vector3.zero, Vector3.forward, -1, false));
+        ball.gameObject.layer = 3;
+        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 10, ~(1 << 3), true));
+        ball.gameObject.layer = 0;
+        ball.GetComponent<Collider>().enabled = false;
+        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 10, -1, true));
+
+        var hits = 0;
+        var raycast = On<P3D_HoldToRaycast>();
+        raycast.OnHit.AddListener(p => hits++);
+        var between = On<P3D_OnBetween>();
+        (between.SearchUsing, between.Start, between.End) = (P3D_OnBetween.SearchType.All, raycast.transform, between.transform);
+        between.OnHit.AddListener(p => hits++);
+        var proximity = On<P3D_OnProximity>();
+        proximity.SearchUsing = P3D_OnProximity.SearchType.PerpendicularAll;
+        proximity.OnHit.AddListener(p => hits++);
+        Host.SetKey(KeyCode.Mouse0, true);
+        Host.Run(1);
+        Assert.Equal(0, hits);
+    }
+
+    [Fact]
+    public void Intervals_drop_calls_until_they_pass_and_zero_lets_every_call_through()
+    {
+        Scene();
+        var ball = Ball(Vector3.zero);
+        var painter = On<P3D_Painter>();
+        painter.Brush.Color = Red;
+        painter.PaintAt(Front());
+        var read = On<P3D_ReadToImage>();
+        read.Target = On<Image>("Image");
+        read.Interval = 0.5f;
+        read.PaintAt(Front());
+        painter.Brush.Color = Color.black;
+        painter.PaintAt(Front());
+        read.PaintAt(Front());
+        Assert.Equal(Red, read.Target.color);
+        Host.Run(0.52f);
+        read.PaintAt(Front());
+        Assert.Equal(Color.black, read.Target.color);
+
+        var spawner = On<P3D_Spawner>();
+        spawner.Prefabs.Add(Host.MakePrefab(new GameObject("Thing")));
+        spawner.SpawnAt(Vector3.zero);
+        spawner.SpawnAt(Vector3.zero);
+        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Thing(Clone)"));
+
+        var searches = 0;
+        var between = On<P3D_OnBetween>();
+        (between.Interval, between.Start, between.End) = (0, spawner.transform, new GameObject("End").transform);
+        between.End.position = new Vector3(0, 0, 2);
+        spawner.transform.position = new Vector3(0, 0, -5);
+        between.OnHit.AddListener(p => searches++);
+        Host.Run(0.1f);
+        Assert.Equal(5, searches);
+    }
+
+    [Fact]
+    public void A_faded_rect_is_trimmed_and_no_longer_changed()
+    {
+        Scene();
+        var ball = Ball(Vector3.zero);
+        var fade = ball.gameObject.AddComponent<P3D_SlowlyFade>();
+        fade.FadeTime = 0.5f;
+        Host.Step();
+        var painter = On<P3D_Painter>();
+        painter.Brush.Color = Red;
+        painter.PaintAt(Front());
+        Host.Run(1);
+        Assert.Equal(0, Painted(ball));
+        Canvas(ball).SetPixel(8, 8, Red);
+        Host.Run(1);
+        Assert.Equal(Red, Canvas(ball).GetPixel(8, 8));
+    }
+
+    [Fact]
+    public void Paint_blends_by_opacity_on_the_groups_in_the_mask_of_that_copy_alone_until_cleared()
+    {
+        Scene();
+        var prefab = Ball(Vector3.zero);
+        Host.MakePrefab(prefab.gameObject);
+        var first = Object.Instantiate(prefab.gameObject).GetComponent<P3D_Paintable>();
+        var second = Object.Instantiate(prefab.gameObject, Vector3.up * 3, Quaternion.identity).GetComponent<P3D_Paintable>();
+        var painter = On<P3D_Painter>();
+        painter.Brush.Color = new Color(1, 0, 0, 0.5f);
+        painter.Brush.Opacity = 0.5f;
+        painter.PaintAt(Front());
+        Assert.Contains(new Color(1, 0.75f, 0.75f, 1), Canvas(first).GetPixels());
+        Assert.Equal(0, Painted(second));
+
+        first.Textures[0].Group = 1;
+        painter.GroupMask = 1;
+        painter.PaintAt(Front());
+        Assert.DoesNotContain(new Color(1, 0.5625f, 0.5625f, 1), Canvas(first).GetPixels());
+        painter.GroupMask = 2;
+        painter.PaintAt(Front());
+        Assert.Contains(new Color(1, 0.5625f, 0.5625f, 1), Canvas(first).GetPixels());
+
+        first.ClearAllColors();
+        Assert.Equal(0, Painted(first));
+    }
+
+    [Fact]
+    public void Timers_and_thresholds_hold_their_edges()
+    {
+        Scene();
+        var fired = new List<string>();
+        var never = On<P3D_OnDelay>();
+        never.Seconds = 0;
+        never.OnDelay.AddListener(() => fired.Add("delay"));
+        var lasting = On<P3dDestroyer>("Lasting");
+        (lasting.Seconds, lasting.SecondsPerHit) = (-1, 10);
+
+        Ball(Vector3.zero, 0.5f, "Food");
+        var slow = new GameObject("Slow");
+        slow.AddComponent<SphereCollider>().radius = 0.1f;
+        slow.AddComponent<Rigidbody>().velocity = Vector3.forward;
+        slow.transform.position = new Vector3(0, 0, -0.59f);
+        var onCollision = slow.AddComponent<P3D_OnCollision>();
+        onCollision.OnCollisionFood.AddListener(p => fired.Add("food"));
+        Host.Run(1);
+        Assert.Empty(fired);
+        Assert.NotNull(GameObject.Find("Lasting"));
+        lasting.HandleHit(Vector3.zero, Vector3.up, false, 1);
+        Host.Step();
+        Assert.Null(GameObject.Find("Lasting"));
+
+        var explosion = Host.MakePrefab(new GameObject("Explosion")).AddComponent<P3D_Explosion>();
+        explosion.MaxDelay = 0;
+        explosion.OnHit.AddListener(p => fired.Add("hit"));
+        Object.Instantiate(explosion, new Vector3(0, 0, -0.7f), Quaternion.identity);
+        Host.Step();
+        Assert.Contains("hit", fired);
+    }
+}
