@@ -52,6 +52,19 @@ public class PaintJobs
 
     public static T On<T>(string name = "Tool") where T : Component => new GameObject(name).AddComponent<T>();
 
+    // A ball at the origin that fades back to white over fadeTime, just painted red
+    public static (P3D_Paintable, P3D_Painter) FadingPaint(float fadeTime)
+    {
+        Scene();
+        var ball = Ball(Vector3.zero);
+        ball.gameObject.AddComponent<P3D_SlowlyFade>().FadeTime = fadeTime;
+        Host.Step();
+        var painter = On<P3D_Painter>();
+        painter.Brush.Color = Red;
+        painter.PaintAt(Front());
+        return (ball, painter);
+    }
+
     // Removes a tool, and what it found in its last frame
     static void Gone(Component tool, List<P3D_Point> hits)
     {
@@ -226,7 +239,7 @@ public class PaintJobs
         Ball(Vector3.zero);
         var prefab = Host.MakePrefab(new GameObject("Thing"));
         prefab.AddComponent<Rigidbody>();
-        GameObject[] Things() => Object.FindObjectsOfType<Rigidbody>().Select(r => r.gameObject).ToArray();
+        GameObject[] Things() => Object.FindObjectsOfType<Rigidbody>().Select(r => r.gameObject).Where(g => g.name == "Thing(Clone)").ToArray();
 
         var spawner = On<P3D_Spawner>();
         spawner.Prefabs.Add(prefab);
@@ -239,6 +252,20 @@ public class PaintJobs
         Host.Run(0.52f);
         spawner.SpawnAtNoPaint(Vector3.right);
         Assert.Equal(2, Things().Length);
+        foreach (var g in Things()) Object.Destroy(g);
+        spawner.Interval = 0;
+        Host.Run(0.52f);
+        spawner.transform.position = new Vector3(0, -1, 0);
+        spawner.Spawn();
+        spawner.SpawnAt(new ParticleCollisionEvent(new Vector3(-1, 0, 0), new Vector3(-1, 0, 0)));
+        var shot = new GameObject("Shot");
+        shot.AddComponent<SphereCollider>().radius = 0.1f;
+        shot.AddComponent<Rigidbody>().velocity = Vector3.forward * 5;
+        shot.transform.position = new Vector3(0, 0, -0.55f);
+        shot.AddComponent<P3D_OnContact>().OnContact.AddListener(spawner.SpawnAt);
+        Object.Destroy(shot);
+        Host.Step();
+        Assert.Equal(new[] { new Vector3(0, 0, -0.75f), new Vector3(-1.25f, 0, 0), new Vector3(0, -1, 0) }, Things().Select(g => g.transform.position).OrderBy(p => p.z).ThenBy(p => p.x));
         foreach (var g in Things()) Object.Destroy(g);
         Host.Step();
 
@@ -302,14 +329,7 @@ public class PaintJobs
     [Fact]
     public void P6_paint_fades_back_to_the_target_color_with_or_without_a_delay()
     {
-        Scene();
-        var ball = Ball(Vector3.zero);
-        var fade = ball.gameObject.AddComponent<P3D_SlowlyFade>();
-        fade.FadeTime = 1;
-        Host.Step();
-        var painter = On<P3D_Painter>();
-        painter.Brush.Color = Red;
-        painter.PaintAt(Front());
+        var (ball, painter) = FadingPaint(1);
         Host.Run(0.5f);
         Assert.True(Painted(ball) > 0);
         Assert.DoesNotContain(Red, Canvas(ball).GetPixels());

@@ -112,14 +112,7 @@ public class PaintRules
     [Fact]
     public void A_faded_rect_is_trimmed_and_no_longer_changed()
     {
-        Scene();
-        var ball = Ball(Vector3.zero);
-        var fade = ball.gameObject.AddComponent<P3D_SlowlyFade>();
-        fade.FadeTime = 0.5f;
-        Host.Step();
-        var painter = On<P3D_Painter>();
-        painter.Brush.Color = Red;
-        painter.PaintAt(Front());
+        var (ball, _) = FadingPaint(0.5f);
         Host.Run(1);
         Assert.Equal(0, Painted(ball));
         Canvas(ball).SetPixel(8, 8, Red);
