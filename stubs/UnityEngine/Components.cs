@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public Material sharedMaterial { get => m_Materials.FirstOrDefault(); set => m_Materials = new[] { value }; }
-        public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
 
         /// <summary>The renderer's own copies, made on first use as Unity does.</summary>
         public Material[] materials
@@ -49,7 +48,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         [SerializeField] Mesh m_Mesh;
-        public Mesh mesh { get => m_Mesh; set => m_Mesh = value; }
         public Mesh sharedMesh { get => m_Mesh; set => m_Mesh = value; }
     }
 
@@ -66,13 +64,12 @@ namespace UnityEngine
 
         public Texture GetTexture(string name) => textures.TryGetValue(name, out var t) ? t : null;
         public void SetTexture(string name, Texture value) => textures[name] = value;
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
     }
 
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 
     /// <summary>Pixels kept in memory, white when new; Apply has nothing to upload.</summary>
@@ -82,13 +79,10 @@ namespace UnityEngine
 
         public Texture2D(int width, int height)
         {
-            base.width = width;
-            base.height = height;
+            this.width = width;
+            this.height = height;
             pixels = Enumerable.Repeat(Color.white, width * height).ToArray();
         }
-
-        public override int width { get => base.width; set { } }
-        public override int height { get => base.height; set { } }
 
         public Color GetPixel(int x, int y) => pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
 
@@ -133,23 +127,14 @@ namespace UnityEngine
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
-    /// <summary>Moved each fixed step by its velocity, with no gravity.</summary>
+    /// <summary>Moved each fixed step by its velocity, with no gravity; its mass is 1.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1;
 
-        Vector3 Change(Vector3 f, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: return f / mass * Time.fixedDeltaTime;
-                case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
-                case ForceMode.Impulse: return f / mass;
-                default: return f;
-            }
-        }
+        static Vector3 Change(Vector3 f, ForceMode mode) =>
+            mode == ForceMode.Force || mode == ForceMode.Acceleration ? f * Time.fixedDeltaTime : f;
 
         public void AddRelativeForce(float x, float y, float z, ForceMode mode) => velocity += transform.rotation * Change(new Vector3(x, y, z), mode);
         public void AddTorque(float x, float y, float z, ForceMode mode) => angularVelocity += Change(new Vector3(x, y, z), mode);
@@ -182,7 +167,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject { get; internal set; }
-        public Collider collider { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; }
     }
@@ -241,7 +225,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }

@@ -8,11 +8,13 @@
 // (SetTouches, SetKey, SetMouse, SetAxis, SetHeadRotation, ApplicationPause), handing a particle
 // system its collisions (ParticleCollision), the player prefs file (PrefsFile) and the one-shot
 // sounds played (Sounds). Beside them: UnityEventBase.AddVoidPersistentListener (a method with no
-// arguments wired to an event, as the inspector does), the ParticleCollisionEvent constructor, and
-// public constructors for Sprite and AudioClip, so that the host can make placeholder art.
+// arguments wired to an event, as the inspector does), the ParticleCollisionEvent constructor,
+// AudioSource.isPaused (to tell paused music from stopped), and public constructors for Sprite,
+// AudioClip and Material, so that the host can make placeholder art.
 //
-// One frame is 0.02 s: Start for behaviours not yet started, FixedUpdate, the physics step, Update,
-// coroutines, then the destroys and the scene load asked for during the frame.
+// One frame is 0.02 s: Start for behaviours not yet started, FixedUpdate, the physics step, the
+// frame's input (as Unity's event system sends it), Update, coroutines, then the destroys and the
+// scene load asked for during the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,13 +75,13 @@ namespace UnityEngine
             if (appPaused) return;
             inFrame = true;
             frame++;
-            input?.Invoke();
             var behaviours = SceneObjects().Where(Live).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (var b in behaviours)
                 if (Enabled(b) && !b.started) { b.started = true; Send(b, "Start"); }
             foreach (var b in behaviours)
                 if (Enabled(b) && b.started) Send(b, "FixedUpdate");
             PhysicsStep();
+            input?.Invoke();
             foreach (var b in behaviours)
                 if (Enabled(b) && b.started) Send(b, "Update");
             RunCoroutines();
@@ -451,7 +453,6 @@ namespace UnityEngine
             return new Collision
             {
                 gameObject = other.gameObject,
-                collider = other,
                 relativeVelocity = Velocity(self) - Velocity(other),
                 contacts = new[] { new ContactPoint { point = other.WorldCenter + normal * other.WorldRadius, normal = normal } }
             };

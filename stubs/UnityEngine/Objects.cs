@@ -164,8 +164,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
 
         public Transform parent { get => m_Parent; set => SetParent(value); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         /// <summary>Keeps the world position, rotation and scale, as Unity does.</summary>
         public void SetParent(Transform newParent)
