@@ -52,17 +52,27 @@ public class PaintJobs
 
     public static T On<T>(string name = "Tool") where T : Component => new GameObject(name).AddComponent<T>();
 
-    // A ball at the origin that fades back to white over fadeTime, just painted red
-    public static (P3D_Paintable, P3D_Painter) FadingPaint(float fadeTime)
+    // A ball at the origin that a painter has just painted red, after before(ball) set it up
+    public static (P3D_Paintable, P3D_Painter) PaintedRed(System.Action<P3D_Paintable> before = null)
     {
         Scene();
         var ball = Ball(Vector3.zero);
-        ball.gameObject.AddComponent<P3D_SlowlyFade>().FadeTime = fadeTime;
-        Host.Step();
+        before?.Invoke(ball);
         var painter = On<P3D_Painter>();
         painter.Brush.Color = Red;
         painter.PaintAt(Front());
         return (ball, painter);
+    }
+
+    // The same, with paint that fades back to white over fadeTime
+    public static (P3D_Paintable, P3D_Painter) FadingPaint(float fadeTime) =>
+        PaintedRed(ball => { ball.gameObject.AddComponent<P3D_SlowlyFade>().FadeTime = fadeTime; Host.Step(); });
+
+    public static P3D_ReadToImage Reader()
+    {
+        var read = On<P3D_ReadToImage>();
+        read.Target = On<Image>("Image");
+        return read;
     }
 
     // Removes a tool, and what it found in its last frame
@@ -353,13 +363,8 @@ public class PaintJobs
     [Fact]
     public void P7_read_to_image_shows_the_painted_color()
     {
-        Scene();
-        var ball = Ball(Vector3.zero);
-        var painter = On<P3D_Painter>();
-        painter.Brush.Color = Red;
-        painter.PaintAt(Front());
-        var read = On<P3D_ReadToImage>();
-        read.Target = On<Image>("Image");
+        PaintedRed();
+        var read = Reader();
         read.PaintAt(Front());
         Assert.Equal(Red, read.Target.color);
     }

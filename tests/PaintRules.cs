@@ -21,8 +21,7 @@ public class PaintRules
         var preview = On<P3D_PainterPreview>();
         P3D_BrushPreview.Shown.Clear();
         preview.PaintAt(null);
-        var read = On<P3D_ReadToImage>();
-        read.Target = On<Image>("Image");
+        var read = Reader();
         read.PaintAt(new P3D_Point());
         var spawner = On<P3D_Spawner>();
         spawner.Interval = 10;
@@ -76,13 +75,8 @@ public class PaintRules
     [Fact]
     public void Intervals_drop_calls_until_they_pass_and_zero_lets_every_call_through()
     {
-        Scene();
-        var ball = Ball(Vector3.zero);
-        var painter = On<P3D_Painter>();
-        painter.Brush.Color = Red;
-        painter.PaintAt(Front());
-        var read = On<P3D_ReadToImage>();
-        read.Target = On<Image>("Image");
+        var (_, painter) = PaintedRed();
+        var read = Reader();
         read.Interval = 0.5f;
         read.PaintAt(Front());
         painter.Brush.Color = Color.black;
