@@ -64,8 +64,7 @@ public class P3D_Paintable : MonoBehaviour
 				continue;
 			}
 
-			var canvas = paintableTexture.Canvas;
-			var pixel  = P3D_Helper.CalculatePixelFromCoord(point.GetUV(paintableTexture.Coord), canvas.Tiling, canvas.Offset, texture.width, texture.height);
+			var pixel  = Pixel(paintableTexture, point);
 			var reach  = Mathf.Max(brush.Size.x, brush.Size.y) * 0.5f;
 			var rect   = new P3D_Rect(
 				Mathf.Clamp(Mathf.FloorToInt(pixel.x - reach), 0, texture.width), Mathf.Clamp(Mathf.FloorToInt(pixel.x + reach) + 1, 0, texture.width),
@@ -114,8 +113,7 @@ public class P3D_Paintable : MonoBehaviour
 
 			if (texture != null && P3D_Helper.IndexInMask(paintableTexture.Group, groupMask) == true)
 			{
-				var canvas = paintableTexture.Canvas;
-				var pixel  = P3D_Helper.CalculatePixelFromCoord(point.GetUV(paintableTexture.Coord), canvas.Tiling, canvas.Offset, texture.width, texture.height);
+				var pixel = Pixel(paintableTexture, point);
 
 				color = texture.GetPixel((int)pixel.x, (int)pixel.y);
 
@@ -192,9 +190,8 @@ public class P3D_Paintable : MonoBehaviour
 
 		if (length > 0.0f && direction != Vector3.zero)
 		{
-			foreach (var paintable in Candidates(layerMask))
+			foreach (var (paintable, centre, radius) in Candidates(layerMask))
 			{
-				var (centre, radius) = Sphere(paintable);
 				var along            = Vector3.Dot(origin - centre, direction);
 				var outside          = (origin - centre).sqrMagnitude - radius * radius;
 				var square           = along * along - outside;
@@ -219,9 +216,8 @@ public class P3D_Paintable : MonoBehaviour
 	{
 		var points = new List<P3D_Point>();
 
-		foreach (var paintable in Candidates(layerMask))
+		foreach (var (paintable, centre, radius) in Candidates(layerMask))
 		{
-			var (centre, radius) = Sphere(paintable);
 			var offset           = position - centre;
 
 			if (offset.magnitude < radius && fromInside == false)
@@ -244,8 +240,8 @@ public class P3D_Paintable : MonoBehaviour
 		return points.OrderBy(p => p.Distance01).ToList();
 	}
 
-	// Enabled paintables on active objects, on a layer in the mask, with an enabled SphereCollider
-	private static IEnumerable<P3D_Paintable> Candidates(int layerMask)
+	// Enabled paintables on active objects, on a layer in the mask, with an enabled SphereCollider, and that sphere in world space
+	private static IEnumerable<(P3D_Paintable, Vector3, float)> Candidates(int layerMask)
 	{
 		foreach (var paintable in enabledPaintables.ToArray())
 		{
@@ -253,17 +249,19 @@ public class P3D_Paintable : MonoBehaviour
 
 			if (sphere != null && sphere.enabled == true && (layerMask & (1 << paintable.gameObject.layer)) != 0)
 			{
-				yield return paintable;
+				var scale = sphere.transform.lossyScale;
+
+				yield return (paintable, sphere.transform.TransformPoint(sphere.center), sphere.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z))));
 			}
 		}
 	}
 
-	private static (Vector3, float) Sphere(P3D_Paintable paintable)
+	// The pixel under the point on a paintable texture, after its canvas tiling and offset
+	private static Vector2 Pixel(P3dPaintableTexture paintableTexture, P3D_Point point)
 	{
-		var sphere = paintable.GetComponent<SphereCollider>();
-		var scale  = sphere.transform.lossyScale;
+		var canvas = paintableTexture.Canvas;
 
-		return (sphere.transform.TransformPoint(sphere.center), sphere.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z))));
+		return P3D_Helper.CalculatePixelFromCoord(point.GetUV(paintableTexture.Coord), canvas.Tiling, canvas.Offset, canvas.Texture.width, canvas.Texture.height);
 	}
 
 	private static P3D_Point MakePoint(P3D_Paintable paintable, Vector3 centre, Vector3 position, float distance01)
