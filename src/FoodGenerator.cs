@@ -46,19 +46,19 @@ public class FoodGenerator : MonoBehaviour {
         int foodsNum=0;
         switch (pattern) {
             case 0:
-                foodsNum=4;
+                foodsNum=6;
                 break;
 
             case 1:
-                foodsNum = 6;
+                foodsNum = 7;
                 break;
 
             case 2:
-                foodsNum = 8;
+                foodsNum = 9;
                 break;
 
             case 3:
-                foodsNum = 8;
+                foodsNum = 10;
                 break;
 
             case 4:

@@ -119,6 +119,7 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds( 2.0f );
 
         this.levelGenerator.Restart();
+        this.howToPlay.Hide();
 
         this.gameMenu.ShowWinLoseMenu();
     }

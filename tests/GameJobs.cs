@@ -201,7 +201,7 @@ public class GameJobs
         var look = play.Do("look");
         Assert.Contains("Paused", look);
         Assert.Contains("music: paused", look);
-        Assert.DoesNotContain("how_to_play", look);
+        Assert.Null(Play.Find("HowToPlay"));
         var clock = Play.The<Clock>().GetTimePassed();
         play.Do("wait 5");
         Assert.Equal(clock, Play.The<Clock>().GetTimePassed());
@@ -223,12 +223,15 @@ public class GameJobs
         play.Do("wait 2.1");
         var look = play.Do("look");
         Assert.Contains("You Win!", look);
+        Assert.DoesNotContain("how_to_play", look);
         Assert.Equal(3, look.Split('\n').Count(l => l.StartsWith("ResultStar") && l.EndsWith("star_full")));
         Assert.Empty(Object.FindObjectsOfType<ConveyorBelt>());
         Assert.Empty(Object.FindObjectsOfType<Food>());
         play.Do("click Continue");
         Assert.Equal("2", Text("Level2"));
         Assert.Equal(LevelsMenuShown(), Play.Find("LevelsMenu").transform.position);
+        play.Do("click Level2", "wait 2.02");
+        Assert.Null(Play.Find("HowToPlay"));
 
         play = new Play(keepProgress: true).ToMainMenu();
         play.Do("click Levels");

@@ -89,8 +89,24 @@ public class GameRules
         var everyOther = Enumerable.Range(0, 4).Select(i => foods.GenerateOrNot(ConveyorBelt.MIDDLE) >= 0).ToArray();
         Assert.Equal(new[] { everyOther[0], !everyOther[0], everyOther[0], !everyOther[0] }, everyOther);
 
-        // fries alone on one pattern, in turn on up to 8 units: a pool too small logs an error, which Do fails on
-        new Play().Level(3).Do("wait 60");
+        // fries alone on each pattern, on a belt at one unit a second that reverses after the steps that fill it most
+        // (half a step after them, counting the half second pause); a pool too small logs an error, which Do fails on
+        var worst = new[] { new[] { 12, 2, 1 }, new[] { 13 }, new[] { 12, 3 }, new[] { 17, 7 }, new int[0] };
+        for (var pattern = 0; pattern < worst.Length; pattern++)
+        {
+            var play = new Play().ToMainMenu();
+            var belt = Play.The<LevelGenerator>().conveyorBeltBottomObj.GetComponent<ConveyorBelt>();
+            Play.The<Clock>().SetTime(140);
+            belt.gameObject.SetActive(true);
+            Play.The<OrderGenerator>().SetOrder(new[] { Food.FRIES }, new[] { new[] { SauceManager.KETCHUP } }, new[] { 99 });
+            Play.The<FoodGenerator>().SetFoods(ConveyorBelt.BOTTOM, new[] { Food.FRIES }, pattern);
+            belt.SetSpeed(1);
+            var stops = new float[3];
+            for (var i = 0; i < worst[pattern].Length; i++) stops[i] = worst[pattern].Take(i + 1).Sum() + 0.5f * (i + 1);
+            belt.SetStopTimes(stops[0], stops[1], stops[2]);
+            Play.The<GameManager>().StartGame();
+            play.Do("wait 42");
+        }
     }
 
     [Fact]
