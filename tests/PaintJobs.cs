@@ -68,6 +68,17 @@ public class PaintJobs
     public static (P3D_Paintable, P3D_Painter) FadingPaint(float fadeTime) =>
         PaintedRed(ball => { ball.gameObject.AddComponent<P3D_SlowlyFade>().FadeTime = fadeTime; Host.Step(); });
 
+    // A ball whose red paint waits DelayTime 1 on a second texture that the painter paints too, then fades over FadeTime 1
+    public static (P3D_Paintable, P3D_Painter) DelayedPaint() => PaintedRed(ball =>
+    {
+        var delayTexture = new Texture2D(16, 16);
+        ball.GetComponent<Renderer>().material.SetTexture("_DelayTex", delayTexture);
+        ball.Textures.Add(new P3dPaintableTexture { MaterialTexture = new P3dSlot(0, "_DelayTex"), Canvas = new P3D_Canvas { Texture = delayTexture } });
+        var fadeDelay = ball.gameObject.AddComponent<P3D_SlowlyFadeDelay>();
+        (fadeDelay.FadeTime, fadeDelay.DelayTime, fadeDelay.DelayMaterialTexture) = (1, 1, new P3dSlot(0, "_DelayTex"));
+        Host.Step();
+    });
+
     public static P3D_ReadToImage Reader()
     {
         var read = On<P3D_ReadToImage>();
@@ -339,21 +350,14 @@ public class PaintJobs
     [Fact]
     public void P6_paint_fades_back_to_the_target_color_with_or_without_a_delay()
     {
-        var (ball, painter) = FadingPaint(1);
+        var (ball, _) = FadingPaint(1);
         Host.Run(0.5f);
         Assert.True(Painted(ball) > 0);
         Assert.DoesNotContain(Red, Canvas(ball).GetPixels());
         Host.Run(0.6f);
         Assert.Equal(0, Painted(ball));
 
-        var delayed = Ball(new Vector3(0, 0, -1));
-        var delayTexture = new Texture2D(16, 16);
-        delayed.GetComponent<Renderer>().material.SetTexture("_DelayTex", delayTexture);
-        delayed.Textures.Add(new P3dPaintableTexture { MaterialTexture = new P3dSlot(0, "_DelayTex"), Canvas = new P3D_Canvas { Texture = delayTexture } });
-        var fadeDelay = delayed.gameObject.AddComponent<P3D_SlowlyFadeDelay>();
-        (fadeDelay.FadeTime, fadeDelay.DelayTime, fadeDelay.DelayMaterialTexture) = (1, 1, new P3dSlot(0, "_DelayTex"));
-        Host.Step();
-        painter.PaintAt(Front());
+        var (delayed, _) = DelayedPaint();
         Host.Run(0.4f);
         Assert.Contains(Red, Canvas(delayed).GetPixels());
         Host.Run(2.2f);

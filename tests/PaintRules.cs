@@ -115,6 +115,28 @@ public class PaintRules
     }
 
     [Fact]
+    public void A_brush_across_the_textures_edge_paints_its_whole_disc_and_all_of_it_fades()
+    {
+        var (ball, painter) = FadingPaint(0.5f);
+        var whole = Painted(ball);
+        Host.Run(0.6f);
+        painter.PaintAt(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 10, -1, true));
+        Assert.Equal(whole, Painted(ball));
+        Host.Run(0.6f);
+        Assert.Equal(0, Painted(ball));
+    }
+
+    [Fact]
+    public void A_delay_painted_on_both_textures_runs_its_set_time()
+    {
+        var (delayed, painter) = DelayedPaint();
+        Host.Run(0.95f);
+        Assert.Contains(Red, Canvas(delayed).GetPixels());
+        Host.Run(0.85f);
+        Assert.NotEqual(0, Painted(delayed));
+    }
+
+    [Fact]
     public void Paint_blends_by_opacity_on_the_groups_in_the_mask_of_that_copy_alone_until_cleared()
     {
         Scene();

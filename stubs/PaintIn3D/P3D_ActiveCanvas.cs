@@ -41,11 +41,27 @@ public abstract class P3D_ActiveCanvas : MonoBehaviour
 		}
 	}
 
+	/// <summary>Keeps the rect, merged with the stored rects it overlaps into their union, so each pixel is worked on once a pass.</summary>
 	protected void AddRect(P3D_Rect rect)
 	{
 		if (Rects == null)
 		{
 			Rects = new List<P3D_Rect>();
+		}
+
+		for (var i = Rects.Count - 1; i >= 0; i--)
+		{
+			var other = Rects[i];
+
+			if (other.XMin < rect.XMax && rect.XMin < other.XMax && other.YMin < rect.YMax && rect.YMin < other.YMax)
+			{
+				rect = new P3D_Rect(System.Math.Min(rect.XMin, other.XMin), System.Math.Max(rect.XMax, other.XMax), System.Math.Min(rect.YMin, other.YMin), System.Math.Max(rect.YMax, other.YMax));
+
+				Rects.RemoveAt(i);
+
+				// The union may now overlap rects already passed over
+				i = Rects.Count;
+			}
 		}
 
 		Rects.Add(rect);

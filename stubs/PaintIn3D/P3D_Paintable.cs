@@ -64,15 +64,18 @@ public class P3D_Paintable : MonoBehaviour
 				continue;
 			}
 
+			// Columns wrap around the width, as u wraps around the sphere; rows are clamped
 			var pixel  = Pixel(paintableTexture, point);
 			var reach  = Mathf.Max(brush.Size.x, brush.Size.y) * 0.5f;
+			var xMin   = Mathf.FloorToInt(pixel.x - reach);
 			var rect   = new P3D_Rect(
-				Mathf.Clamp(Mathf.FloorToInt(pixel.x - reach), 0, texture.width), Mathf.Clamp(Mathf.FloorToInt(pixel.x + reach) + 1, 0, texture.width),
+				xMin, System.Math.Min(Mathf.FloorToInt(pixel.x + reach) + 1, xMin + texture.width),
 				Mathf.Clamp(Mathf.FloorToInt(pixel.y - reach), 0, texture.height), Mathf.Clamp(Mathf.FloorToInt(pixel.y + reach) + 1, 0, texture.height));
+			var parts  = Wrap(rect, texture.width);
 
 			if (P3D_Brush.OnPrePaint != null)
 			{
-				P3D_Brush.OnPrePaint(texture, rect, point);
+				P3D_Brush.OnPrePaint(texture, parts[0], point);
 			}
 
 			var inverse = P3D_Helper.CreateMatrix(pixel, brush.Size, brush.Angle).Inverse;
@@ -87,9 +90,10 @@ public class P3D_Paintable : MonoBehaviour
 
 					if (square.magnitude <= 0.5f)
 					{
-						var old = texture.GetPixel(x, y);
+						var column = (x % texture.width + texture.width) % texture.width;
+						var old    = texture.GetPixel(column, y);
 
-						texture.SetPixel(x, y, new Color(
+						texture.SetPixel(column, y, new Color(
 							Mathf.Lerp(old.r, color.r, alpha), Mathf.Lerp(old.g, color.g, alpha), Mathf.Lerp(old.b, color.b, alpha), alpha + old.a * (1.0f - alpha)));
 					}
 				}
@@ -99,9 +103,26 @@ public class P3D_Paintable : MonoBehaviour
 
 			foreach (var activeCanvas in GetComponents<P3D_ActiveCanvas>())
 			{
-				activeCanvas.HandlePostPaint(texture, rect, point);
+				foreach (var part in parts)
+				{
+					activeCanvas.HandlePostPaint(texture, part, point);
+				}
 			}
 		}
+	}
+
+	// The rect's columns wrapped onto the texture: one part, or two where it goes past the right edge
+	private static P3D_Rect[] Wrap(P3D_Rect rect, int width)
+	{
+		var start = (rect.XMin % width + width) % width;
+		var end   = start + rect.XMax - rect.XMin;
+
+		if (end > width)
+		{
+			return new[] { new P3D_Rect(start, width, rect.YMin, rect.YMax), new P3D_Rect(0, end - width, rect.YMin, rect.YMax) };
+		}
+
+		return new[] { new P3D_Rect(start, end, rect.YMin, rect.YMax) };
 	}
 
 	/// <summary>The colour at the point on the first texture whose group is in the mask; false when there is none.</summary>
