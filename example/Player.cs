@@ -24,7 +24,7 @@ public class Player
                     Host.Step(Leave);
                     return "";
                 }
-                var target = words.Length == 2 ? Object.FindObjectsOfType<EventTrigger>().FirstOrDefault(t => t.name == words[1]) : null;
+                var target = words.Length == 2 ? Object.FindObjectsOfType<EventTrigger>().FirstOrDefault(t => t.name == words[1] && OnScreen(t.transform.position, out _)) : null;
                 if (target == null) return "nothing to " + words[0] + " called " + string.Join(" ", words.Skip(1)) + " here";
                 if (words[0] == "click") Host.Step(target.PointerClick.Invoke);
                 else Host.Step(() => { Leave(); pointed = target.gameObject; target.PointerEnter.Invoke(); });
@@ -74,20 +74,24 @@ public class Player
     public static string Look()
     {
         var text = new StringBuilder();
-        var camera = Camera.main;
-        if (camera != null)
-        {
-            var shown = Object.FindObjectsOfType<Transform>().Select(t => (t.gameObject, camera.WorldToScreenPoint(t.position), Shows(t.gameObject)))
-                .Where(e => e.Item3 != null && e.Item2.z > 0 && e.Item2.x >= 0 && e.Item2.x <= Screen.width && e.Item2.y >= 0 && e.Item2.y <= Screen.height)
-                .OrderByDescending(e => Mathf.RoundToInt(e.Item2.y)).ThenBy(e => e.Item2.x);
-            foreach (var (g, p, what) in shown)
-                text.AppendLine($"{g.name} ({p.x:F0}, {p.y:F0}) {what}");
-        }
+        var shown = Object.FindObjectsOfType<Transform>().Select(t => (t.gameObject, OnScreen(t.position, out var p), p, Shows(t.gameObject)))
+            .Where(e => e.Item2 && e.Item4 != null)
+            .OrderByDescending(e => Mathf.RoundToInt(e.p.y)).ThenBy(e => e.p.x);
+        foreach (var (g, _, p, what) in shown)
+            text.AppendLine($"{g.name} ({p.x:F0}, {p.y:F0}) {what}");
         var music = Object.FindObjectsOfType<JukeBox>().Select(j => j.audioSource).FirstOrDefault();
         text.AppendLine("music: " + (music == null ? "none" : music.isPlaying ? "playing" : music.isPaused ? "paused" : "stopped"));
         text.Append("sounds: " + (Host.Sounds.Count == 0 ? "none" : string.Join(", ", Host.Sounds)));
         Host.Sounds.Clear();
         return text.ToString();
+    }
+
+    // Whether the main camera shows that point, and where on the screen
+    static bool OnScreen(Vector3 position, out Vector3 screen)
+    {
+        var camera = Camera.main;
+        screen = camera != null ? camera.WorldToScreenPoint(position) : Vector3.zero;
+        return camera != null && screen.z > 0 && screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
     }
 
     static string Shows(GameObject g)

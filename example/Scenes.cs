@@ -134,7 +134,6 @@ public static class Scenes
         var selector = sauces.gameObject.AddComponent<EventTrigger>();
         selector.PointerEnter.AddListener(pointer.PointerEnter);
         selector.PointerExit.AddListener(pointer.PointerExit);
-        selector.PointerClick.AddListener(pointer.ChangeSauce);
         sauces.gameObject.SetActive(false);
 
         controlInput.sauceManagerRef = sauceManager;

@@ -35,6 +35,7 @@ public class GameJobs
     public void G2_main_menu_opens_levels_controls_credits_and_quits_to_the_start()
     {
         var play = new Play().ToMainMenu();
+        Assert.Equal("nothing to click called Level1 here", play.Player.Do("click Level1"));
         play.Do("click Levels");
         Assert.Contains("Level1 (", play.Do("look"));
         play.Do("click Prev", "click Controls");
@@ -248,7 +249,7 @@ public class GameJobs
         var wall = Play.Find("WallBack");
         Assert.Equal(new Color(0.8f, 0.1f, 0.1f), Play.Paint(wall));
         Assert.Empty(Object.FindObjectsOfType<P3D_Explosion>());
-        play.Do("click Pause", "click QuitLevel", "wait 2.1", "click Continue", "click Level2");
+        play.Do("drag 0 -150", "click Pause", "click QuitLevel", "wait 2.1", "click Continue", "click Level2");
         Assert.Equal(default(Color), Play.Paint(wall));
     }
 

@@ -20,7 +20,9 @@ public class GameRules
     {
         var play = new Play().ToMainMenu();
         GameModeAndLevel.current.setScore(1, 1);
-        play.Do("click Levels", "click Level1", "click Level2", "click Next", "click Prev");
+        play.Do("click Levels", "click Level1");
+        // clicks that come in the same frame, before the menu has moved away
+        foreach (var name in new[] { "Level2", "Next", "Prev" }) Play.Find(name).GetComponent<EventTrigger>().PointerClick.Invoke();
         Assert.Equal(1, GameModeAndLevel.current.getCurrentLevel());
         Assert.Equal(1, Play.Find("Level1").GetComponent<LevelButton>().level);
         Assert.Single(Object.FindObjectsOfType<OrderFood>(), o => o.name == "OrderBurger(Clone)");
