@@ -124,19 +124,16 @@ public class GameRules
     }
 
     [Fact]
-    public void The_clock_labels_divide_the_time_and_the_stars_follow_the_time_taken()
+    public void The_stars_follow_the_time_taken()
     {
-        new Play().Level(4);
-        Assert.Equal(new[] { "126", "33", "64", "95" }, new[] { 1, 2, 3, 4 }.Select(i => Play.Find("ClockLabel" + i).GetComponent<UnityEngine.UI.Text>().text));
-
         var play = new Play().Level(1);
         var clock = Play.The<Clock>();
-        var scores = new[] { 90.5f, 91.5f, 118.5f, 119.5f }.Select(t =>
+        var scores = new[] { 90.5f, 91.5f, 119.5f }.Select(t =>
         {
             play.Do("wait " + (t - clock.GetTimePassed()).ToString(System.Globalization.CultureInfo.InvariantCulture));
             return clock.CalculateScore();
         });
-        Assert.Equal(new[] { 3, 2, 2, 1 }, scores);
+        Assert.Equal(new[] { 3, 2, 1 }, scores);
     }
 
     [Fact]

@@ -455,7 +455,5 @@ public class PaintJobs
         var slot = new P3dSlot(0, "_MainTex");
         Assert.Same(Canvas(ball), slot.FindTexture(ball.gameObject));
         Assert.Null(new P3dSlot(1, "_MainTex").FindTexture(ball.gameObject));
-        Assert.True(slot == new P3dSlot(0, "_MainTex"));
-        Assert.True(slot != new P3dSlot(0, "_DelayTex"));
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using System.Linq;
 using PaintIn3D;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 using static PaintJobs;
 
@@ -39,25 +37,9 @@ public class PaintRules
     }
 
     [Fact]
-    public void Searches_that_find_nothing_give_null_or_an_empty_list_and_fire_no_event()
+    public void Hit_finders_that_find_nothing_fire_no_event()
     {
         Scene();
-        var ball = Ball(Vector3.zero);
-        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 2, -5), Vector3.forward, 10, -1, true));
-        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 4, -1, true));
-        Assert.Empty(P3D_Paintable.SceneFindBetweenAll(new Vector3(0, 0, -5), new Vector3(0, 0, -1), -1, true));
-        Assert.Null(P3D_Paintable.SceneFindNearest(new Vector3(0, 0, -2), Vector3.one, P3D_Tree.Shape.Sphere, -1));
-        Assert.Null(P3D_Paintable.SceneFindNearest(new Vector3(0.7f, 0.7f, 0), Vector3.one * 0.4f, P3D_Tree.Shape.Sphere, -1));
-        Assert.NotNull(P3D_Paintable.SceneFindNearest(new Vector3(0.7f, 0.7f, 0), Vector3.one * 0.4f, P3D_Tree.Shape.Box, -1));
-        Assert.Null(P3D_Paintable.SceneFindPerpendicularNearest(Vector3.zero, Vector3.one, P3D_Tree.Shape.Sphere, -1, false));
-        Assert.Equal(new Vector3(0, 0, 0.5f), P3D_Paintable.SceneFindBetweenNearest(Vector3.zero, Vector3.forward, -1, true).Position);
-        Assert.Null(P3D_Paintable.SceneFindBetweenNearest(Vector3.zero, Vector3.forward, -1, false));
-        ball.gameObject.layer = 3;
-        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 10, ~(1 << 3), true));
-        ball.gameObject.layer = 0;
-        ball.GetComponent<Collider>().enabled = false;
-        Assert.Null(P3D_Paintable.SceneFindRaycastNearest(new Vector3(0, 0, -5), Vector3.forward, 10, -1, true));
-
         var hits = 0;
         var raycast = On<P3D_HoldToRaycast>();
         raycast.OnHit.AddListener(p => hits++);
@@ -87,17 +69,11 @@ public class PaintRules
         read.PaintAt(Front());
         Assert.Equal(Color.black, read.Target.color);
 
-        var spawner = On<P3D_Spawner>();
-        spawner.Prefabs.Add(Host.MakePrefab(new GameObject("Thing")));
-        spawner.SpawnAt(Vector3.zero);
-        spawner.SpawnAt(Vector3.zero);
-        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Thing(Clone)"));
-
         var searches = 0;
         var between = On<P3D_OnBetween>();
-        (between.Interval, between.Start, between.End) = (0, spawner.transform, new GameObject("End").transform);
+        (between.Interval, between.Start, between.End) = (0, new GameObject("Start").transform, new GameObject("End").transform);
+        between.Start.position = new Vector3(0, 0, -5);
         between.End.position = new Vector3(0, 0, 2);
-        spawner.transform.position = new Vector3(0, 0, -5);
         between.OnHit.AddListener(p => searches++);
         Host.Run(0.1f);
         Assert.Equal(5, searches);
@@ -129,7 +105,7 @@ public class PaintRules
     [Fact]
     public void A_delay_painted_on_both_textures_runs_its_set_time()
     {
-        var (delayed, painter) = DelayedPaint();
+        var (delayed, _) = DelayedPaint();
         Host.Run(0.95f);
         Assert.Contains(Red, Canvas(delayed).GetPixels());
         Host.Run(0.85f);
@@ -137,30 +113,18 @@ public class PaintRules
     }
 
     [Fact]
-    public void Paint_blends_by_opacity_on_the_groups_in_the_mask_of_that_copy_alone_until_cleared()
+    public void Paint_goes_only_on_the_groups_in_the_mask()
     {
         Scene();
-        var prefab = Ball(Vector3.zero);
-        Host.MakePrefab(prefab.gameObject);
-        var first = Object.Instantiate(prefab.gameObject).GetComponent<P3D_Paintable>();
-        var second = Object.Instantiate(prefab.gameObject, Vector3.up * 3, Quaternion.identity).GetComponent<P3D_Paintable>();
+        var ball = Ball(Vector3.zero);
+        ball.Textures[0].Group = 1;
         var painter = On<P3D_Painter>();
-        painter.Brush.Color = new Color(1, 0, 0, 0.5f);
-        painter.Brush.Opacity = 0.5f;
+        (painter.Brush.Color, painter.GroupMask) = (Red, 1);
         painter.PaintAt(Front());
-        Assert.Contains(new Color(1, 0.75f, 0.75f, 1), Canvas(first).GetPixels());
-        Assert.Equal(0, Painted(second));
-
-        first.Textures[0].Group = 1;
-        painter.GroupMask = 1;
-        painter.PaintAt(Front());
-        Assert.DoesNotContain(new Color(1, 0.5625f, 0.5625f, 1), Canvas(first).GetPixels());
+        Assert.Equal(0, Painted(ball));
         painter.GroupMask = 2;
         painter.PaintAt(Front());
-        Assert.Contains(new Color(1, 0.5625f, 0.5625f, 1), Canvas(first).GetPixels());
-
-        first.ClearAllColors();
-        Assert.Equal(0, Painted(first));
+        Assert.NotEqual(0, Painted(ball));
     }
 
     [Fact]

@@ -125,7 +125,7 @@ namespace UnityEngine
         }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, VelocityChange }
 
     /// <summary>Moved each fixed step by its velocity, with no gravity; its mass is 1.</summary>
     public class Rigidbody : Component
@@ -221,7 +221,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip) { if (clip != null) Host.Sounds.Add(clip.name); }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
@@ -311,7 +311,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.XR
 {
-    public enum XRNode { LeftEye, RightEye, CenterEye, Head }
+    public enum XRNode { Head }
 
     public static class XRSettings
     {
@@ -355,7 +355,6 @@ namespace UnityEngine.Events
 
         /// <summary>Host side: a method with no arguments wired to the event, as the inspector does.</summary>
         public void AddVoidPersistentListener(UnityAction call) => calls.Add(call);
-        public void RemoveAllListeners() => calls.Clear();
     }
 
     [Serializable]

@@ -56,7 +56,6 @@ namespace UnityEngine
             public IEnumerator body;
             public double until;
             public int afterFrame;
-            public AsyncOperation op;
         }
 
         // ---- the host's side ----
@@ -238,7 +237,6 @@ namespace UnityEngine
             if (!more) { routines.Remove(r); return; }
             r.afterFrame = frame;
             r.until = r.body.Current is WaitForSeconds w ? Now + w.seconds : 0;
-            r.op = r.body.Current as AsyncOperation;
         }
 
         static double Now => frame * (double)FrameTime;
@@ -246,7 +244,7 @@ namespace UnityEngine
         static void RunCoroutines()
         {
             foreach (var r in routines.ToArray())
-                if (routines.Contains(r) && frame > r.afterFrame && Now >= r.until - 1e-6 && (r.op == null || r.op.isDone))
+                if (routines.Contains(r) && frame > r.afterFrame && Now >= r.until - 1e-6)
                     Advance(r);
         }
 
