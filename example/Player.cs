@@ -24,7 +24,8 @@ public class Player
                     Host.Step(Leave);
                     return "";
                 }
-                var target = words.Length == 2 ? Object.FindObjectsOfType<EventTrigger>().FirstOrDefault(t => t.name == words[1] && OnScreen(t.transform.position, out _)) : null;
+                var camera = Camera.main;
+                var target = words.Length == 2 ? Object.FindObjectsOfType<EventTrigger>().FirstOrDefault(t => t.name == words[1] && OnScreen(camera, t.transform.position, out _)) : null;
                 if (target == null) return "nothing to " + words[0] + " called " + string.Join(" ", words.Skip(1)) + " here";
                 if (words[0] == "click") Host.Step(target.PointerClick.Invoke);
                 else Host.Step(() => { Leave(); pointed = target.gameObject; target.PointerEnter.Invoke(); });
@@ -74,8 +75,9 @@ public class Player
     public static string Look()
     {
         var text = new StringBuilder();
-        var shown = Object.FindObjectsOfType<Transform>().Select(t => (t.gameObject, OnScreen(t.position, out var p), p, Shows(t.gameObject)))
-            .Where(e => e.Item2 && e.Item4 != null)
+        var camera = Camera.main;
+        var shown = Object.FindObjectsOfType<Transform>().Select(t => (t.gameObject, seen: OnScreen(camera, t.position, out var p), p, what: Shows(t.gameObject)))
+            .Where(e => e.seen && e.what != null)
             .OrderByDescending(e => Mathf.RoundToInt(e.p.y)).ThenBy(e => e.p.x);
         foreach (var (g, _, p, what) in shown)
             text.AppendLine($"{g.name} ({p.x:F0}, {p.y:F0}) {what}");
@@ -86,10 +88,9 @@ public class Player
         return text.ToString();
     }
 
-    // Whether the main camera shows that point, and where on the screen
-    static bool OnScreen(Vector3 position, out Vector3 screen)
+    // Whether the camera shows that point, and where on the screen
+    static bool OnScreen(Camera camera, Vector3 position, out Vector3 screen)
     {
-        var camera = Camera.main;
         screen = camera != null ? camera.WorldToScreenPoint(position) : Vector3.zero;
         return camera != null && screen.z > 0 && screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
     }
