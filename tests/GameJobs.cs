@@ -198,7 +198,7 @@ public class GameJobs
         var look = play.Do("look");
         Assert.Contains("Paused", look);
         Assert.Contains("music: paused", look);
-        Assert.Null(Play.Find("HowToPlay"));
+        Assert.DoesNotContain("how_to_play", look);
         var clock = Play.The<Clock>().GetTimePassed();
         play.Do("wait 5");
         Assert.Equal(clock, Play.The<Clock>().GetTimePassed());
@@ -220,7 +220,7 @@ public class GameJobs
         play.Do("wait 2.1");
         var look = play.Do("look");
         Assert.Contains("You Win!", look);
-        Assert.DoesNotContain("how_to_play", look);
+        Assert.Null(Play.Find("HowToPlay"));
         Assert.Equal(3, look.Split('\n').Count(l => l.StartsWith("ResultStar") && l.EndsWith("star_full")));
         Assert.Empty(Object.FindObjectsOfType<ConveyorBelt>());
         Assert.Empty(Object.FindObjectsOfType<Food>());
