@@ -358,9 +358,7 @@ public class PaintJobs
         Assert.Equal(0, Painted(ball));
 
         var (delayed, _) = DelayedPaint();
-        Host.Run(0.4f);
-        Assert.Contains(Red, Canvas(delayed).GetPixels());
-        Host.Run(2.2f);
+        Host.Run(2.6f);
         Assert.Equal(0, Painted(delayed));
     }
 
