@@ -42,10 +42,9 @@ public class P3D_PainterAngle : MonoBehaviour
 			var newLocal = inverse * newPosition;
 			var local    = newLocal - oldLocal;
 			
-			// Both components must be non-zero, so a move purely along local x or local z keeps
-			// the previous angle. Atan2 gives radians from +z toward +x; for example, a move of
-			// (1, 0, 1) gives about 0.785.
-			if (local.x != 0.0f && local.z != 0.0f)
+			// A move with no local x or z (straight up or down) keeps the previous angle. Atan2
+			// gives radians from +z toward +x; for example, a move of (1, 0, 1) gives about 0.785.
+			if (local.x != 0.0f || local.z != 0.0f)
 			{
 				angle = Mathf.Atan2(local.x, local.z);
 			}

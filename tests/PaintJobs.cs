@@ -128,6 +128,9 @@ public class PaintJobs
         angle.transform.position = new Vector3(1, 0, 1);
         Host.Step();
         Assert.Equal(Mathf.PI / 4, painter.Brush.Angle, 4);
+        angle.transform.position = new Vector3(2, 0, 1);
+        Host.Step();
+        Assert.Equal(Mathf.PI / 2, painter.Brush.Angle, 4);
     }
 
     [Fact]
@@ -443,6 +446,7 @@ public class PaintJobs
         Assert.Null(GameObject.Find("Timed"));
         hit.HandleHit(Vector3.zero, Vector3.up, false, 1);
         hit.HandleHit(Vector3.zero, Vector3.up, false, 1);
+        hit.HandleHit(Vector3.zero, Vector3.up, true, 1);
         Host.Step();
         Assert.NotNull(GameObject.Find("Hit"));
         hit.HandleHit(Vector3.zero, Vector3.up, false, 1);

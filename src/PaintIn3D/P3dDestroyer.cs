@@ -1,6 +1,6 @@
 /*
  * Destroys its GameObject when a countdown in seconds runs out. The countdown drops as time passes
- * in Update, and by secondsPerHit on each hit.
+ * in Update, and by secondsPerHit on each hit that is not a preview.
  */
 using UnityEngine;
 using PaintIn3D;
@@ -45,6 +45,12 @@ namespace PaintIn3D
 
 		public void HandleHit(Vector3 position, Vector3 normal, bool preview, float pressure)
 		{
+			// A preview only shows where paint would go, so it takes no life.
+			if (preview == true)
+			{
+				return;
+			}
+
 			// Runs even when a negative seconds has turned off the timer. For example, with
 			// seconds at 25 and 10 per hit, the object is destroyed on the third hit (15, 5, -5).
 			seconds -= secondsPerHit;
