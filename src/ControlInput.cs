@@ -75,7 +75,7 @@ public class ControlInput : MonoBehaviour {
 			// one entry for each sauce it can report.
 			GameObject sauceballtemp = Instantiate(sauceBalls[sauceManagerRef.getCurrentSauce()], 
 				aimCardboard.transform.position, 
-				Quaternion.identity) as GameObject;
+				Quaternion.identity);
 			Rigidbody rgdbodyTemp = sauceballtemp.GetComponent<Rigidbody> ();
 			// Prefabs without a Rigidbody are still spawned and still play the sound, but they get
 			// no velocity.

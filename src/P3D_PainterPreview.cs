@@ -73,7 +73,7 @@ public class P3D_PainterPreview : MonoBehaviour
 			{
 				var texture = paintable.Textures[i];
 
-				if (texture != null && P3D_Helper.IndexInMask((int)texture.Group, (int)GroupMask) == true)
+				if (texture != null && P3D_Helper.IndexInMask(texture.Group, GroupMask) == true)
 				{
 					var canvas = texture.Canvas;
 

@@ -44,7 +44,7 @@ public class P3D_PressToThrow : MonoBehaviour
 				if (prefab != null)
 				{
 					// Instantiate this prefab
-					var instance = (GameObject)Instantiate(prefab, ray.origin, spot);
+					var instance = Instantiate(prefab, ray.origin, spot);
 
 					// Try and get a Rigidboddy from it
 					var body = instance.GetComponent<Rigidbody>();
