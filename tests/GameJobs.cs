@@ -12,7 +12,7 @@ public class GameJobs
     static Vector3 LevelsMenuShown() => Play.Find("GameMenu").transform.position;
 
     [Fact]
-    public void G1_start_screen_grows_the_pointed_mode_and_loads_the_game_after_a_choice()
+    public void Start_screen_grows_the_pointed_mode_and_loads_the_game_after_a_choice()
     {
         var play = new Play();
         play.Do("point Normal");
@@ -32,7 +32,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G2_main_menu_opens_levels_controls_credits_and_quits_to_the_start()
+    public void Main_menu_opens_levels_controls_credits_and_quits_to_the_start()
     {
         var play = new Play().ToMainMenu();
         Assert.Equal("nothing to click called Level1 here", play.Player.Do("click Level1"));
@@ -47,7 +47,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G3_controls_save_the_mode_gyro_follows_the_head_and_swipe_shows_the_joystick_once()
+    public void Controls_save_the_mode_gyro_follows_the_head_and_swipe_shows_the_joystick_once()
     {
         var play = new Play().ToMainMenu();
         play.Do("click Controls", "click Gyro");
@@ -66,7 +66,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G4_credits_show_and_back_returns_once_a_second()
+    public void Credits_show_and_back_returns_once_a_second()
     {
         var play = new Play().ToMainMenu();
         play.Do("click Credits");
@@ -80,7 +80,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G5_levels_menu_pages_locks_and_stars_from_saved_progress()
+    public void Levels_menu_pages_locks_and_stars_from_saved_progress()
     {
         var play = new Play().ToMainMenu();
         GameModeAndLevel.current.setScore(1, 2);
@@ -108,7 +108,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G6_every_level_sets_up_and_starts_play_with_food_on_its_belts()
+    public void Every_level_sets_up_and_starts_play_with_food_on_its_belts()
     {
         for (var level = 1; level <= 20; level++)
         {
@@ -125,7 +125,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G7_drag_turns_the_camera_and_tap_shoots_the_sauce_once_per_interval()
+    public void Drag_turns_the_camera_and_tap_shoots_the_sauce_once_per_interval()
     {
         var play = new Play().Level(2);
         var camera = Camera.main.transform;
@@ -144,7 +144,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G8_pointing_at_the_selector_shows_the_reticle_and_taps_change_the_sauce()
+    public void Pointing_at_the_selector_shows_the_reticle_and_taps_change_the_sauce()
     {
         var play = new Play().Level(2);
         play.Do("point Sauces");
@@ -161,7 +161,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G9_a_ball_paints_the_food_it_hits_and_counts_its_sauce()
+    public void A_ball_paints_the_food_it_hits_and_counts_its_sauce()
     {
         var play = new Play().Level(1);
         var burger = play.WaitFor(Food.BURGER);
@@ -175,7 +175,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G10_the_clock_turns_over_the_level_and_time_up_loses()
+    public void The_clock_turns_over_the_level_and_time_up_loses()
     {
         var play = new Play().Level(1);
         Assert.Equal(new[] { "140", "35", "70", "105" }, new[] { 1, 2, 3, 4 }.Select(i => Text("ClockLabel" + i)));
@@ -191,7 +191,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G11_pause_stops_play_until_resume_and_quit_level_loses()
+    public void Pause_stops_play_until_resume_and_quit_level_loses()
     {
         var play = new Play().Level(1);
         play.Do("click Pause");
@@ -212,7 +212,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G12_a_win_shows_its_stars_keeps_them_and_opens_the_next_level()
+    public void A_win_shows_its_stars_keeps_them_and_opens_the_next_level()
     {
         var play = new Play().Level(1);
         play.WinLevel1();
@@ -238,7 +238,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G13_starting_a_level_clears_the_sauce_off_the_walls()
+    public void Starting_a_level_clears_the_sauce_off_the_walls()
     {
         var play = new Play().Level(2);
         play.Do("drag 0 150", "tap", "wait 2");
@@ -250,7 +250,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G14_a_belt_hides_and_shows_its_units_with_their_food_and_an_order_shows_complete()
+    public void A_belt_hides_and_shows_its_units_with_their_food_and_an_order_shows_complete()
     {
         var play = new Play().Level(1);
         var food = play.WaitFor(Food.BURGER);
@@ -268,7 +268,7 @@ public class GameJobs
     }
 
     [Fact]
-    public void G15_gyro_and_swipe_controllers_turn_their_object()
+    public void Gyro_and_swipe_controllers_turn_their_object()
     {
         new Play();
         var gyro = new GameObject("Gyro").AddComponent<GyroController>();

@@ -95,7 +95,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P1_the_painter_paints_its_brush_and_color_and_angle_change_it()
+    public void The_painter_paints_its_brush_and_color_and_angle_change_it()
     {
         Scene();
         var ball = Ball(Vector3.zero);
@@ -134,7 +134,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P2_each_hit_finder_and_search_type_finds_paintable_points()
+    public void Each_hit_finder_and_search_type_finds_paintable_points()
     {
         Scene();
         var near = Ball(Vector3.zero);
@@ -217,7 +217,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P3_collision_finders_route_by_tag_and_find_the_paintable_point()
+    public void Collision_finders_route_by_tag_and_find_the_paintable_point()
     {
         Scene();
         var food = Ball(Vector3.zero, 0.5f, "Food");
@@ -257,7 +257,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P4_spawners_make_their_prefabs_at_the_point_the_key_or_the_event_gives()
+    public void Spawners_make_their_prefabs_at_the_point_the_key_or_the_event_gives()
     {
         var camera = Scene();
         Ball(Vector3.zero);
@@ -317,7 +317,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P5_movers_follow_the_keys_the_mouse_and_the_camera()
+    public void Movers_follow_the_keys_the_mouse_and_the_camera()
     {
         var camera = Scene();
         var move = On<P3D_KeyboardMove>();
@@ -351,7 +351,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P6_paint_fades_back_to_the_target_color_with_or_without_a_delay()
+    public void Paint_fades_back_to_the_target_color_with_or_without_a_delay()
     {
         var (ball, _) = FadingPaint(1);
         Host.Run(0.5f);
@@ -366,7 +366,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P7_read_to_image_shows_the_painted_color()
+    public void Read_to_image_shows_the_painted_color()
     {
         PaintedRed();
         var read = Reader();
@@ -375,7 +375,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P8_the_preview_shows_where_and_how_the_brush_would_paint()
+    public void The_preview_shows_where_and_how_the_brush_would_paint()
     {
         Scene();
         var ball = Ball(Vector3.zero);
@@ -392,7 +392,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P9_events_fire_on_awake_after_a_delay_and_on_paint_and_a_key_switches_objects()
+    public void Events_fire_on_awake_after_a_delay_and_on_paint_and_a_key_switches_objects()
     {
         Scene();
         var fired = new List<string>();
@@ -428,7 +428,7 @@ public class PaintJobs
     }
 
     [Fact]
-    public void P10_destroyers_remove_their_target_and_a_slot_finds_its_texture()
+    public void Destroyers_remove_their_target_and_a_slot_finds_its_texture()
     {
         Scene();
         var destroyer = On<P3D_Destroyer>();
